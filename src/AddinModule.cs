@@ -308,6 +308,36 @@ namespace CalneZa
             this.OnCheckForUpdateClick(null, null, false);
         }
 
+        /// <summary>
+        /// The search UpdatesDialog runs off the UI thread: the MSI's address when the service names
+        /// a version newer than this add-in's assembly, else an empty string. A failed request
+        /// throws with the service's description.
+        /// </summary>
+        private string CheckForMSIUpdates()
+        {
+            var query = new UpdatesRequest(Consts.urlPluginUpdates);
+            query.Execute();
+            if (query.ResultCode != 200)
+            {
+                throw new System.Net.WebException(query.ResultDescription);
+            }
+            if (new Version(query.Version) > typeof(AddinModule).Assembly.GetName().Version)
+            {
+                return query.Url;
+            }
+            return string.Empty;
+        }
+
+        private void LaunchMSIUpdates(string url)
+        {
+            System.Diagnostics.Process.Start("msiexec", "/i \"" + url + "\"");
+        }
+
+        private bool IsMSIUpdatable()
+        {
+            return !string.IsNullOrEmpty(Consts.urlPluginUpdates);
+        }
+
         private void UpdateUIControls()
         {
             ribbonButtonCheckForUpdate.Enabled = IsMSIUpdatable();
@@ -329,7 +359,7 @@ namespace CalneZa
             else
             {
                 cbButtonSignin.TooltipText = ribbonButtonSignIn.ScreenTip = "LogIn to:";
-                ribbonButtonSignIn.SuperTip = "https://demo.tracker.example";
+                ribbonButtonSignIn.SuperTip = Consts.urlDemo;
             }
         }
 
@@ -356,7 +386,7 @@ namespace CalneZa
             if (!string.IsNullOrEmpty(userAddress))
             {
                 System.Diagnostics.Process.Start(
-                    string.Format("https://demo.tracker.example/redirect/compose?e={0}&t=YOUR_APP_TOKEN",
+                    string.Format(Consts.urlCompose,
                         Uri.EscapeDataString(userAddress)));
             }
             Log.AddMessage("DoCompose end", false);
@@ -369,7 +399,7 @@ namespace CalneZa
             if (!string.IsNullOrEmpty(userAddress))
             {
                 System.Diagnostics.Process.Start(
-                    string.Format("https://demo.tracker.example/redirect/emails?e={0}&t=YOUR_APP_TOKEN",
+                    string.Format(Consts.urlTracking,
                         Uri.EscapeDataString(userAddress)));
             }
             Log.AddMessage("DoTrackingReport end", false);
@@ -388,7 +418,7 @@ namespace CalneZa
                         mailItem =>
                         {
                             addItem(mailItem);
-                            return false;
+                            return true;
                         });
                 });
                 // The explorer is released only after DoReply returns, because the item callback

@@ -210,7 +210,7 @@ namespace CalneZa
         {
             Options.Instance.RememberMe = GetSignInTab().checkBoxRemember.Checked;
             SetTab(GetWaitTab());
-            query = new SignInRequest(GetSignInTab().textBoxEmail.Text, GetSignInTab().textBoxPassword.Text, "https://demo.replyservice.example/api/sessions");
+            query = new SignInRequest(GetSignInTab().textBoxEmail.Text, GetSignInTab().textBoxPassword.Text, Consts.urlAuthenticate);
             query.OnResponse += OnSignInResponse;
             WebData.Instance.SendQuery(query);
         }
@@ -218,7 +218,7 @@ namespace CalneZa
         private void OnButtonSignoutClick(object sender, EventArgs e)
         {
             SetTab(GetWaitTab());
-            query = new SignOutRequest(Credentials.Instance.Token, "https://demo.replyservice.example/api/sessions");
+            query = new SignOutRequest(Credentials.Instance.Token, Consts.urlAuthenticate);
             query.OnResponse += OnSignoutResponse;
             WebData.Instance.SendQuery(query);
         }

@@ -13,7 +13,7 @@ namespace CalneZa
         internal const string urlReplyPost = "https://demo.service-host.example/api/email_reply";
         internal const string urlDemo = "https://demo.service-host.example";
         internal const string urlAuthenticate = "https://demo.service-host.example/api/sessions";
-        internal const string urlPluginUpdates = "";
+        internal const string urlPluginUpdates = "https://demo.service-host.example/api/plugin_updates";
 
         
 

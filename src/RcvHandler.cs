@@ -21,6 +21,7 @@ namespace CalneZa
         internal RcvHandler()
         {
             CreateParams p = new CreateParams();
+            p.Caption = String.Empty;
 
             CreateHandle(p);
             // Handle is cached once so PostCommand reuses the same target.

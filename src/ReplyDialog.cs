@@ -142,7 +142,7 @@ namespace CalneZa
             SetTab(GetWaitTab());
             // Each attempt creates a new request. The field keeps the latest one so its handler
             // can be detached.
-            query = new ReplyRequest(replyData, "https://demo.replyservice.example/api/email_reply");
+            query = new ReplyRequest(replyData, Consts.urlReplyPost);
             query.OnResponse += OnReplyResponse;
             WebData.Instance.SendQuery(query);
         }
@@ -181,7 +181,7 @@ namespace CalneZa
         {
             Options.Instance.RememberMe = GetSignInTab().checkBoxRemember.Checked;
             SetTab(GetWaitTab());
-            signquery = new SignInRequest(GetSignInTab().textBoxEmail.Text, GetSignInTab().textBoxPassword.Text, "https://demo.replyservice.example/api/sessions");
+            signquery = new SignInRequest(GetSignInTab().textBoxEmail.Text, GetSignInTab().textBoxPassword.Text, Consts.urlAuthenticate);
             signquery.OnResponse += OnSignInResponse;
             WebData.Instance.SendQuery(signquery);
         }
