@@ -71,9 +71,18 @@ namespace CalneZa
         {
             if (instance != null)
             {
-                instance.handler.OnPostCommand -= instance.OnPostCommand;
-                instance.handler.Dispose();
+                RcvHandler handler = instance.handler;
+                handler.OnPostCommand -= instance.OnPostCommand;
                 instance = null;
+                try
+                {
+                    handler.Dispose();
+                }
+                catch (InvalidCastException)
+                {
+                    // Mono's X11 layer can't destroy a NativeWindow that isn't a control's; the
+                    // window then stays until the process ends, which is harmless at shutdown.
+                }
             }
         }
     }

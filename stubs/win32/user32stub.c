@@ -18,7 +18,7 @@ static Display *dpy;                /* own connection, never Mono's */
 static Atom post_atom;
 static int x_error;
 
-static int on_xerror(Display *d, XErrorEvent *e) { (void)d; (void)e; x_error = 1; return 0; }
+static int on_xerror(Display *d, XErrorEvent *e) { x_error = 1; return 0; }
 
 static int get_dpy(void)            /* with mtx held */
 {
@@ -88,51 +88,30 @@ EXPORT int GetWindowRect(void *hwnd, RECT *r)
     return ok;
 }
 
-/* DPI: USER32STUB_DPI when set, else from the X screen's size, else 96. */
+/* Logical DPI: USER32STUB_DPI when set, else 96 (X reports physical size: Xvfb gives 100). */
 EXPORT int GetDeviceCaps(void *hdc, int index)
 {
     const char *env = getenv("USER32STUB_DPI");
-    int dpi = 96;
-    (void)hdc;
     if (index != 88 && index != 90) return 0;   /* LOGPIXELSX, LOGPIXELSY */
-    if (env && atoi(env) > 0) return atoi(env);
-    pthread_mutex_lock(&mtx);
-    if (get_dpy()) {
-        int s = DefaultScreen(dpy), mm = DisplayWidthMM(dpy, s);
-        if (mm > 0) {
-            int d = (int)(DisplayWidth(dpy, s) * 25.4 / mm + 0.5);
-            if (d >= 48 && d <= 480) dpi = d;
-        }
-    }
-    pthread_mutex_unlock(&mtx);
-    return dpi;
+    return env && atoi(env) > 0 ? atoi(env) : 96;
 }
 
-EXPORT void *GetDC(void *hwnd) { (void)hwnd; return FAKE_HANDLE; }
-EXPORT int ReleaseDC(void *hwnd, void *hdc) { (void)hwnd; (void)hdc; return 1; }
-EXPORT void *CreateCompatibleDC(void *hdc) { (void)hdc; return FAKE_HANDLE; }
-EXPORT void *SelectObject(void *hdc, void *obj) { (void)hdc; (void)obj; return FAKE_HANDLE; }
-EXPORT int DeleteObject(void *obj) { (void)obj; return 1; }
+EXPORT void *GetDC(void *hwnd) { return FAKE_HANDLE; }
+EXPORT int ReleaseDC(void *hwnd, void *hdc) { return 1; }
+EXPORT void *CreateCompatibleDC(void *hdc) { return FAKE_HANDLE; }
+EXPORT void *SelectObject(void *hdc, void *obj) { return FAKE_HANDLE; }
+EXPORT int DeleteObject(void *obj) { return 1; }
 
 /* Layered windows, positions and owners are left to Mono. */
 EXPORT int UpdateLayeredWindow(void *hwnd, void *hdcDst, void *pptDst, void *psize, void *hdcSrc,
-                               void *pptSrc, uint32_t crKey, void *pblend, uint32_t flags)
-{
-    (void)hwnd; (void)hdcDst; (void)pptDst; (void)psize; (void)hdcSrc;
-    (void)pptSrc; (void)crKey; (void)pblend; (void)flags;
-    return 1;
-}
-EXPORT int SetWindowPos(void *hwnd, void *after, int x, int y, int cx, int cy, uint32_t flags)
-{
-    (void)hwnd; (void)after; (void)x; (void)y; (void)cx; (void)cy; (void)flags;
-    return 1;
-}
-EXPORT int GetWindowLong(void *hwnd, int index) { (void)hwnd; (void)index; return 0; }
-EXPORT int SetWindowLong(void *hwnd, int index, int value) { (void)hwnd; (void)index; (void)value; return 0; }
-EXPORT void *GetWindowLongPtr(void *hwnd, int index) { (void)hwnd; (void)index; return NULL; }
-EXPORT void *SetWindowLongPtr(void *hwnd, int index, void *value) { (void)hwnd; (void)index; (void)value; return NULL; }
+                               void *pptSrc, uint32_t crKey, void *pblend, uint32_t flags) { return 1; }
+EXPORT int SetWindowPos(void *hwnd, void *after, int x, int y, int cx, int cy, uint32_t flags) { return 1; }
+EXPORT int GetWindowLong(void *hwnd, int index) { return 0; }
+EXPORT int SetWindowLong(void *hwnd, int index, int value) { return 0; }
+EXPORT void *GetWindowLongPtr(void *hwnd, int index) { return NULL; }
+EXPORT void *SetWindowLongPtr(void *hwnd, int index, void *value) { return NULL; }
 
 /* No cursors or icons: callers get null handles. */
-EXPORT void *SetCursor(void *cursor) { (void)cursor; return NULL; }
-EXPORT int GetIconInfo(void *icon, ICONINFO *ii) { (void)icon; memset(ii, 0, sizeof *ii); return 0; }
-EXPORT void *CreateIconIndirect(ICONINFO *ii) { (void)ii; return NULL; }
+EXPORT void *SetCursor(void *cursor) { return NULL; }
+EXPORT int GetIconInfo(void *icon, ICONINFO *ii) { memset(ii, 0, sizeof *ii); return 0; }
+EXPORT void *CreateIconIndirect(ICONINFO *ii) { return NULL; }

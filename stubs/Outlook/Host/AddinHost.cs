@@ -14,6 +14,34 @@ namespace OutlookHost
 {
     public static class AddinHost
     {
+        static readonly List<string> folders = new List<string>();
+
+        static AddinHost()
+        {
+            AppDomain.CurrentDomain.AssemblyResolve += Resolve;
+        }
+
+        /// <summary>An add-in's own folder supplies the assemblies it needs (any version), as its loader does.</summary>
+        static Assembly LoadAddinAssembly(string path)
+        {
+            path = Path.GetFullPath(path);
+            lock (folders)
+                if (!folders.Contains(Path.GetDirectoryName(path))) folders.Add(Path.GetDirectoryName(path));
+            return Assembly.LoadFrom(path);
+        }
+
+        static Assembly Resolve(object sender, ResolveEventArgs e)
+        {
+            string[] dirs;
+            lock (folders) dirs = folders.ToArray();
+            foreach (var dir in dirs)
+            {
+                var file = Path.Combine(dir, new AssemblyName(e.Name).Name + ".dll");
+                if (File.Exists(file)) return Assembly.LoadFrom(file);
+            }
+            return null;
+        }
+
         /// <summary>As COM registration does: calls each [ComRegisterFunction] of the assembly's types with the type.</summary>
         public static void Install(string path)
         {
@@ -27,13 +55,16 @@ namespace OutlookHost
 
         static void CallAll(string path, Type attribute)
         {
-            foreach (var t in Assembly.LoadFrom(Path.GetFullPath(path)).GetExportedTypes())
+            foreach (var t in LoadAddinAssembly(path).GetExportedTypes())
                 foreach (var m in t.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.DeclaredOnly))
                     if (m.IsDefined(attribute, false))
                         m.Invoke(null, new object[] { t });
         }
 
-        /// <summary>Creates and connects every add-in registered with LoadBehavior 3; one that fails is skipped, as Outlook does.</summary>
+        /// <summary>
+        /// Creates and connects every add-in registered with LoadBehavior 3; one that fails is skipped, as Outlook does.
+        /// Key names are case-insensitive (Mono's registry gives them in lower case).
+        /// </summary>
         public static List<ADXAddinModule> LoadAddins(object application, int majorVersion)
         {
             var modules = new List<ADXAddinModule>();
@@ -47,8 +78,8 @@ namespace OutlookHost
                         using (var sub = key.OpenSubKey(progId))
                         {
                             if (!3.Equals(sub.GetValue("LoadBehavior"))) continue;
-                            var type = Assembly.LoadFrom((string)sub.GetValue("Assembly")).GetExportedTypes()
-                                .First(t => t.IsDefined(typeof(ProgIdAttribute), false) && ADXAddinModule.ProgId(t) == progId);
+                            var type = LoadAddinAssembly((string)sub.GetValue("Assembly")).GetExportedTypes()
+                                .First(t => t.IsDefined(typeof(ProgIdAttribute), false) && string.Equals(ADXAddinModule.ProgId(t), progId, StringComparison.OrdinalIgnoreCase));
                             var module = (ADXAddinModule)Activator.CreateInstance(type);
                             module.Connect(application, majorVersion);
                             modules.Add(module);
