@@ -67,13 +67,13 @@ namespace CalneZa.Tests
         }
 
         [Theory]
-        [InlineData("Compose", "https://demo.service-host.example/redirect/compose?e=demo.user%40example.com&t=YOUR_ACCESS_TOKEN")]
-        [InlineData("Tracking Report", "https://demo.service-host.example/redirect/emails?e=demo.user%40example.com&t=YOUR_ACCESS_TOKEN")]
-        public void Compose_and_tracking_report_open_the_browser_for_the_current_user(string button, string url)
+        [InlineData("mailbox.json", "Compose", "https://demo.service-host.example/redirect/compose?e=demo.user%40example.com&t=YOUR_ACCESS_TOKEN")]
+        [InlineData("mailbox15.json", "Tracking Report", "https://demo.service-host.example/redirect/emails?e=demo.user%40example.com&t=YOUR_ACCESS_TOKEN")]
+        public void Compose_and_tracking_report_open_the_browser_for_the_current_user(string mailbox, string button, string url)
         {
             Ui.Run(() =>
             {
-                Ui.Button(Ui.Open(), button).PerformClick();
+                Ui.Button(Ui.Open(mailbox), button).PerformClick();
                 Assert.Equal(new[] { url }, Ui.Recorded(Ui.BrowserLog));
             });
         }
