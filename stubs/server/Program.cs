@@ -16,7 +16,15 @@ var cert = X509Certificate2.CreateFromPemFile(Path.Combine(dir, "certs", "server
 builder.WebHost.ConfigureKestrel(k => k.Listen(IPAddress.Loopback, 443, o => o.UseHttps(cert)));
 var app = builder.Build();
 
-var sessions = new ConcurrentDictionary<string, string>();   // token -> email
+// Sessions (token -> email) last until signed out, over restarts too: kept in sessions.json, git-ignored.
+string sessionsFile = Path.Combine(dir, "sessions.json");
+var sessions = File.Exists(sessionsFile)
+    ? new ConcurrentDictionary<string, string>(JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(sessionsFile)))
+    : new ConcurrentDictionary<string, string>();
+void SaveSessions()
+{
+    lock (sessions) File.WriteAllText(sessionsFile, JsonSerializer.Serialize(sessions));
+}
 var replies = new ConcurrentDictionary<string, string>();    // id -> posted JSON
 
 static async Task<JsonElement?> ReadObject(HttpRequest req)
@@ -53,13 +61,16 @@ app.MapPost("/api/sessions", async (HttpRequest req) =>
     if (!ok) return Results.StatusCode(401);
     string token = RandomNumberGenerator.GetHexString(32, true);
     sessions[token] = email;
+    SaveSessions();
     return Results.Json(new { token });
 });
 
 app.MapDelete("/api/sessions", (HttpRequest req) =>
 {
     string token = TokenOf(req);
-    return token != null && sessions.TryRemove(token, out _) ? Results.StatusCode(204) : Results.StatusCode(404);
+    if (token == null || !sessions.TryRemove(token, out _)) return Results.StatusCode(404);
+    SaveSessions();
+    return Results.StatusCode(204);
 });
 
 app.MapPost("/api/email_reply", async (HttpRequest req) =>

@@ -146,6 +146,13 @@ namespace OutlookHost
             finally { Marshal.ReleaseComObject(context); }
         }
 
+        /// <summary>An add-in's exception is reported and the host goes on, as Outlook does.</summary>
+        public static void Report(Action call)
+        {
+            try { call(); }
+            catch (Exception e) { Console.Error.WriteLine("Add-in error: " + e.Message); }
+        }
+
         static string Join(string a, string b)
         {
             return string.IsNullOrEmpty(a) ? b : string.IsNullOrEmpty(b) ? a : a + "\n" + b;
@@ -170,7 +177,7 @@ namespace OutlookHost
             update(null, null);
             control.Changed += update;
             button.Disposed += (s, e) => control.Changed -= update;
-            button.Click += (s, e) => click();
+            button.Click += (s, e) => Report(click);
             panel.Controls.Add(button);
         }
 

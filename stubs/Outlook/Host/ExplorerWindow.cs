@@ -76,12 +76,6 @@ namespace OutlookHost
             else if (MessageList.SelectedIndices.Count > 0) OpenMessage(MessageList.SelectedIndices[0]);
         }
 
-        static void Report(System.Action call)
-        {
-            try { call(); }
-            catch (System.Exception e) { System.Console.Error.WriteLine("Add-in error: " + e.Message); }
-        }
-
         void RaiseSelectionChange()
         {
             foreach (var events in AddinHost.AppEvents(Modules))
@@ -99,8 +93,8 @@ namespace OutlookHost
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             foreach (var w in inspectors.ToList()) w.Close();
-            foreach (var events in AddinHost.AppEvents(Modules)) Report(events.RaiseQuit);
-            foreach (var m in Modules) Report(m.Disconnect);
+            foreach (var events in AddinHost.AppEvents(Modules)) AddinHost.Report(events.RaiseQuit);
+            foreach (var m in Modules) AddinHost.Report(m.Disconnect);
             base.OnFormClosed(e);
         }
     }
