@@ -129,6 +129,8 @@ namespace CalneZa
         private void OnUpdatesTimerTick(object sender, EventArgs e)
         {
             Log.AddMessage("OnUpdatesTimerTick start", false);
+            // While a check's dialog is still open, this tick leaves the field to it.
+            if (checkUpdates != null) return;
             ribbonButtonCheckForUpdate.Enabled = false;
 
             checkUpdates = new UpdatesDialog(CheckForMSIUpdates);
@@ -141,10 +143,10 @@ namespace CalneZa
             checkUpdates.SearchComplete += (obj, newUpdates) =>
                 {
                     Log.AddMessage("OnUpdatesTimerTick: New updates are available", false);
-                    // The lambda reads the field, not the dialog it created. A manual check in
-                    // OnCheckForUpdateClick sets the field to null when it closes, so a null here
-                    // means that dialog is gone and nothing is shown.
-                    if (newUpdates && checkUpdates != null)
+                    // The dialog is shown only while the field still holds it. A manual check in
+                    // OnCheckForUpdateClick puts its own dialog there and sets the field to null
+                    // when it closes, and then nothing is shown.
+                    if (newUpdates && checkUpdates == obj)
                     {
                         if (checkUpdates.ShowDialog() == DialogResult.OK)
                         {
@@ -155,6 +157,12 @@ namespace CalneZa
                         }
                         checkUpdates.Dispose();
                         checkUpdates = null;
+                    }
+                    else
+                    {
+                        // Not shown, so this tick's hidden dialog is released here.
+                        ((UpdatesDialog)obj).Dispose();
+                        if (checkUpdates == obj) checkUpdates = null;
                     }
                     // Runs whether or not updates were found, so the button disabled at the start
                     // of the tick comes back on.
@@ -240,9 +248,12 @@ namespace CalneZa
         //Add-in Express automatic event handler
         private void OnCbInspectorButtonReplyClick(object sender)
         {
-            // Controls are disabled here before the reply. OnReplyRequest turns them back on.
+            // Controls are disabled here before the reply and turned back on after it as
+            // OnReplyRequest does, also when there is no mail item and no reply starts.
             EnableUIControls(false);
             DoReplyInspector();
+            EnableUIControls(true);
+            UpdateUIControls();
         }
 
         //Add-in Express automatic event handler
@@ -489,7 +500,7 @@ namespace CalneZa
                             item.ReceivedTime.Ticks.ToString()));
                     jsonThread.Add(
                         new System.Json.JsonStringValue("datetime",
-                            System.DateTime.Now.ToString(@"ddd, MMM d, yyyy 'at' h:m tt",
+                            item.ReceivedTime.ToString(@"ddd, MMM d, yyyy 'at' h:m tt",
                                 new System.Globalization.CultureInfo("en-US"))));
                     var jsonAttachments = new System.Json.JsonArrayCollection("attachments");
                     jsonThread.Add(jsonAttachments);

@@ -266,7 +266,7 @@ namespace CalneZa
 			{
 				closeBtn.StateChanged = null;
 			}
-			var headerSize = Utils.GetDPISize(HeaderHeight);
+			var headerSize = HeaderHeight;
 			var rect = ClientRectangle;
 			htAreas.Add(closeBtn = new HitTestArea(WinAPI.HitTestValues.HTCLOSE, new Rectangle(rect.Right - btnOffset - btnSize, rect.Top + btnOffset, btnSize, btnSize)));
 			htAreas.Add(new HitTestArea(WinAPI.HitTestValues.HTCAPTION, Rectangle.FromLTRB(rect.Left + borderSize, rect.Top + borderSize, rect.Right - borderSize, rect.Top + borderSize + headerSize)));
@@ -309,9 +309,9 @@ namespace CalneZa
 			{
 				Painter.Instance.DrawSkin(g, closeBtn.Bounds, closeBtnKind, ControlState.isUp, 1f);
 			}
-			// The logo is drawn only if it fits within the header with a border margin. Otherwise
-			// the header shows the icon and text.
-			if (logo != null && logoSize.Height + borderSize < HeaderHeight)
+			// The logo is drawn only if it fits within the header below its two-border top margin.
+			// Otherwise the header shows the icon and text.
+			if (logo != null && logoSize.Height + borderSize * 2 < HeaderHeight)
 			{
 				var logoRect = new Rectangle(new Point(borderSize * 4, borderSize * 2), logoSize);
 				g.DrawImage(logo, logoRect, new Rectangle(Point.Empty, logo.Size), GraphicsUnit.Pixel);

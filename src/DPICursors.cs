@@ -64,7 +64,11 @@ namespace CalneZa
         public void Reset()
         {
             if (this.cursor != null)
+            {
+                // A cursor made from a handle does not own it, so the handle is destroyed here.
+                WinAPI.DestroyCursor(this.cursor.Handle);
                 this.cursor.Dispose();
+            }
             this.cursor = null;
         }
 
@@ -76,7 +80,11 @@ namespace CalneZa
             ii.yHotspot = hot_y;
             // Clearing fIcon makes CreateIconIndirect build a cursor, which honours the hotspot.
             ii.fIcon = false;
-            return new Cursor(WinAPI.CreateIconIndirect(ref ii));
+            IntPtr handle = WinAPI.CreateIconIndirect(ref ii);
+            // GetIconInfo made copies of both bitmaps; the cursor keeps its own.
+            WinAPI.DeleteObject(ii.hbmMask);
+            WinAPI.DeleteObject(ii.hbmColor);
+            return new Cursor(handle);
         }
 
     }

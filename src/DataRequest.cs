@@ -43,7 +43,7 @@ namespace CalneZa
 
         internal virtual void Execute()
         {
-            ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12 | Tls13;
+            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12 | Tls13;
             ServicePointManager.ServerCertificateValidationCallback = delegate(object obj, System.Security.Cryptography.X509Certificates.X509Certificate certificate, System.Security.Cryptography.X509Certificates.X509Chain chain, System.Net.Security.SslPolicyErrors errors)
             {
                 return errors == System.Net.Security.SslPolicyErrors.None;
@@ -68,10 +68,13 @@ namespace CalneZa
                     if (response != null)
                     {
                         contentType = response.ContentType;
-                        StreamReader stream1 = new StreamReader(response.GetResponseStream(), System.Text.Encoding.UTF8);
-                        responseData = stream1.ReadToEnd();
+                        using (StreamReader stream1 = new StreamReader(response.GetResponseStream(), System.Text.Encoding.UTF8))
+                        {
+                            responseData = stream1.ReadToEnd();
+                        }
                         resultCode = (int)response.StatusCode;
                         resultDescription = response.StatusDescription;
+                        response.Close();
                     }
                     else
                     {

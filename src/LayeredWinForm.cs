@@ -91,10 +91,10 @@ namespace CalneZa
             WinAPI.UpdateLayeredWindow(this.Handle, hScreendeviceContext, ref location, ref size,
                                           hMemoryDeviceContext,
                                           ref source, 0, ref blend, (uint)WinAPI.ULW_ALPHA);
-            WinAPI.DeleteObject(hMemoryDeviceContext);
-            WinAPI.DeleteObject(hOldObject);
+            WinAPI.SelectObject(hMemoryDeviceContext, hOldObject);
+            WinAPI.DeleteDC(hMemoryDeviceContext);
             WinAPI.DeleteObject(hScreendeviceContext);
-            WinAPI.ReleaseDC(hScreendeviceContext, WinAPI.GetDesktopWindow());
+            WinAPI.ReleaseDC(WinAPI.GetDesktopWindow(), hScreendeviceContext);
         }
     }
 
@@ -180,8 +180,7 @@ namespace CalneZa
 
         internal void SetOwner(IntPtr hwnd)
         {
-            IntPtr wp = WinAPI.GetWindowLongCheck(this.ownerHandle, WinAPI.GWL_HWNDPARENT);
-            WinAPI.SetWindowLongCheck(this.Handle, WinAPI.GWL_HWNDPARENT, wp);
+            WinAPI.SetWindowLongCheck(this.Handle, WinAPI.GWL_HWNDPARENT, hwnd);
         }
     }
 

@@ -63,10 +63,13 @@ namespace CalneZa
         /// </summary>
         public static void Flush()
         {
-            if (instance != null)
+            lock (lockInstance)
             {
-                instance.InternalDispose();
-                instance = null;
+                if (instance != null)
+                {
+                    instance.InternalDispose();
+                    instance = null;
+                }
             }
         }
 
@@ -126,7 +129,11 @@ namespace CalneZa
         }
         public static void AddMessage(string message, bool newLine = false)
         {
-            GetInstance().InternalPutMessage(message, newLine);
+            // Under the instance lock, so Flush can't close the instance while a line goes in.
+            lock (lockInstance)
+            {
+                GetInstance().InternalPutMessage(message, newLine);
+            }
         }
     }
 

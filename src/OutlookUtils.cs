@@ -141,10 +141,10 @@ namespace CalneZa
 
                                                 for (int j = 0; j < count; j++)
                                                 {
-                                                    result = Marshal.PtrToStringAnsi(new IntPtr(Marshal.ReadInt32(new IntPtr(proxyAddrArray.ToInt32() + (4 * j)))));
-                                                    if (result.IndexOf("SMTP:") == 0)
+                                                    string proxy = Marshal.PtrToStringAnsi(new IntPtr(Marshal.ReadInt32(new IntPtr(proxyAddrArray.ToInt32() + (4 * j)))));
+                                                    if (proxy.IndexOf("SMTP:") == 0)
                                                     {
-                                                        result = result.Substring(5, result.Length - 5);
+                                                        result = proxy.Substring(5, proxy.Length - 5);
                                                         break;
                                                     }
                                                 }
@@ -327,7 +327,7 @@ namespace CalneZa
         }
         /// <summary>
         /// Calls getItem for each selected mail item, in 1-based Outlook order, while it returns
-        /// true. stop keeps the last answer, so a non-mail item before any callback ends the walk.
+        /// true. stop keeps the last answer, so a non-mail item is skipped and the walk goes on.
         /// </summary>
         internal static void GetExplorerItem(Outlook.Explorer explorer, Func<Outlook.MailItem, bool> getItem)
         {
@@ -337,7 +337,7 @@ namespace CalneZa
                 int selectionCount = selection.Count;
                 if (selectionCount > 0)
                 {
-                    bool stop = true;
+                    bool stop = false;
                     for (int k = 1; k <= selectionCount; k++)
                     {
                         object obj = selection[k];

@@ -10,6 +10,14 @@ namespace CalneZa
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                // The cached tabs off the panel are not disposed with it.
+                foreach (System.Windows.Forms.Control tab in new System.Windows.Forms.Control[] { errorTab, signInTab, waitTab })
+                {
+                    if (tab != null) tab.Dispose();
+                }
+            }
             base.Dispose(disposing);
         }
 

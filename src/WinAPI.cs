@@ -133,6 +133,9 @@ namespace CalneZa
         internal static extern IntPtr CreateIconIndirect(ref ICONINFO piconinfo);
 
         [DllImport("user32.dll")]
+        internal static extern bool DestroyCursor(IntPtr hCursor);
+
+        [DllImport("user32.dll")]
         private static extern int GetWindowLong(IntPtr hWnd, int nIndex);
 
         [DllImport("user32.dll", EntryPoint = "GetWindowLongPtr")]
@@ -155,6 +158,9 @@ namespace CalneZa
 
         [DllImport("gdi32.dll")]
         internal static extern bool DeleteObject(IntPtr hObject);
+
+        [DllImport("gdi32.dll")]
+        internal static extern bool DeleteDC(IntPtr hdc);
 
         /// <summary>
         /// The *Ptr functions exist only in 64-bit user32; 32-bit processes use the plain ones.

@@ -101,6 +101,7 @@ EXPORT int ReleaseDC(void *hwnd, void *hdc) { return 1; }
 EXPORT void *CreateCompatibleDC(void *hdc) { return FAKE_HANDLE; }
 EXPORT void *SelectObject(void *hdc, void *obj) { return FAKE_HANDLE; }
 EXPORT int DeleteObject(void *obj) { return 1; }
+EXPORT int DeleteDC(void *hdc) { return 1; }
 
 /* Layered windows, positions and owners are left to Mono. */
 EXPORT int UpdateLayeredWindow(void *hwnd, void *hdcDst, void *pptDst, void *psize, void *hdcSrc,
@@ -115,3 +116,4 @@ EXPORT void *SetWindowLongPtr(void *hwnd, int index, void *value) { return NULL;
 EXPORT void *SetCursor(void *cursor) { return NULL; }
 EXPORT int GetIconInfo(void *icon, ICONINFO *ii) { memset(ii, 0, sizeof *ii); return 0; }
 EXPORT void *CreateIconIndirect(ICONINFO *ii) { return NULL; }
+EXPORT int DestroyCursor(void *cursor) { return 1; }

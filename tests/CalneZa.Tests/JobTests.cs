@@ -84,8 +84,10 @@ namespace CalneZa.Tests
             Ui.Run(() =>
             {
                 var window = Ui.Open();
-                window.MessageList.Items[1].Selected = true;
+                // The delivery report selected first is no mail item and is left out.
+                window.MessageList.Items[0].Selected = true;
                 window.MessageList.Items[2].Selected = true;
+                window.MessageList.Items[3].Selected = true;
                 var reply = Ui.Button(window, "CalneZa Reply");
 
                 Ui.When<ReplyDialog>(d => Ui.Shown<SignInTab>(d) != null, d =>
@@ -125,18 +127,25 @@ namespace CalneZa.Tests
                 Assert.Equal(new[] { "archive@example.org" }, carol["bcc"].Select(t => (string)t));
                 Assert.Equal(new[] { "contract-v2.docx" }, carol["attachments"].Select(t => (string)t));
                 Assert.Equal(new DateTime(2024, 5, 8, 8, 40, 30).Ticks.ToString(), (string)carol["timestamp"]);
+                Assert.Equal("Wed, May 8, 2024 at 8:40 AM", (string)carol["datetime"]);
                 Assert.Equal("Please review the draft before Friday.", (string)carol["content_plain"]);
             });
         }
 
-        [Fact]
-        public void Reply_from_an_open_message_uploads_that_message()
+        [Theory]
+        [InlineData("12.0.0.6680", "Reply")]
+        [InlineData("11.0.0.0", "CalneZa Reply")]
+        public void Reply_from_an_open_message_uploads_that_message(string version, string button)
         {
             Ui.Run(() =>
             {
-                var window = Ui.Open();
+                var window = Ui.Open("mailbox.json", version);
                 Credentials.Instance.Token = Ui.SignIn();
-                Ui.Button(window.OpenMessage(0), "Reply").PerformClick();
+                // An open delivery report is no mail item: nothing is sent and the buttons stay on.
+                Ui.Button(window.OpenMessage(0), button).PerformClick();
+                Assert.False(File.Exists(Ui.BrowserLog));
+                Assert.True(Ui.Button(window, "Sign-in").Enabled);
+                Ui.Button(window.OpenMessage(1), button).PerformClick();
 
                 var sent = Ui.Uploaded();
                 Assert.Equal("1", (string)sent["total_emails"]);
@@ -165,6 +174,7 @@ namespace CalneZa.Tests
                 Ui.Button(window, "Sign in").PerformClick();
 
                 Assert.True(Credentials.Instance.Authenticated);
+                Assert.False(System.Net.ServicePointManager.SecurityProtocol.HasFlag(System.Net.SecurityProtocolType.Ssl3));
                 Assert.True(Options.Instance.RememberMe);
                 Assert.False(Ui.Button(window, "Sign in").Visible);
                 Assert.True(Ui.Button(window, "Sign out").Visible);
@@ -206,17 +216,26 @@ namespace CalneZa.Tests
             Ui.Run(() =>
             {
                 var window = Ui.Open();
-                Ui.When<UpdatesDialog>(d => Ui.Button(d, "Update").Visible, d => Ui.Click(Ui.Button(d, "Update")));
+                var module = AddinModule.CurrentInstance;
+                Action tick = () => typeof(Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(Ui.Field(module, "updatesTimer"), new object[] { EventArgs.Empty });
+                // The timer ticks while the dialog is open; the dialog's own answer still counts.
+                Ui.When<UpdatesDialog>(d => Ui.Button(d, "Update").Visible, d => { tick(); Ui.Click(Ui.Button(d, "Update")); });
                 Ui.Button(window, "Check for updates").PerformClick();
                 Assert.Equal(new[] { "/i https://demo.service-host.example/downloads/CalneZa-1.1.0.msi" }, Ui.Recorded(Ui.MsiexecLog));
 
-                var module = AddinModule.CurrentInstance;
                 bool offered = false;
                 Ui.When<UpdatesDialog>(d => Ui.Button(d, "Update").Visible, d => { offered = true; Ui.Click(Ui.Button(d, "Cancel")); });
-                typeof(Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(Ui.Field(module, "updatesTimer"), new object[] { EventArgs.Empty });
+                tick();
                 Ui.WaitFor(() => offered && Ui.Field(module, "checkUpdates") == null);
                 Assert.Single(File.ReadAllLines(Ui.MsiexecLog));
+
+                // A tick whose search finds nothing newer shows nothing and releases its dialog.
+                tick();
+                var hidden = (UpdatesDialog)Ui.Field(module, "checkUpdates");
+                typeof(UpdatesDialog).GetMethod("ShowResult", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(hidden, new object[] { string.Empty, null });
+                Assert.True(hidden.IsDisposed);
+                Assert.Null(Ui.Field(module, "checkUpdates"));
             });
         }
 

@@ -89,10 +89,10 @@ namespace CalneZa.Tests
             get { return typeof(AddinModule).Assembly.Location; }
         }
 
-        /// <summary>Starts the stand-in Outlook with a mailbox beside it; its window is shown.</summary>
-        internal static ExplorerWindow Open(string mailbox = "mailbox.json")
+        /// <summary>Starts the stand-in Outlook with a mailbox beside it, at its version or the one given; its window is shown.</summary>
+        internal static ExplorerWindow Open(string mailbox = "mailbox.json", string version = null)
         {
-            var window = new ExplorerWindow(Path.Combine(Path.GetDirectoryName(typeof(ExplorerWindow).Assembly.Location), mailbox));
+            var window = new ExplorerWindow(Path.Combine(Path.GetDirectoryName(typeof(ExplorerWindow).Assembly.Location), mailbox), version);
             window.Show();
             return window;
         }

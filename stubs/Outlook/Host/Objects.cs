@@ -27,9 +27,10 @@ namespace OutlookHost
         public string Name, Address, Type;
     }
 
+    /// <summary>A mail message, or with Kind "report" a delivery report, which is no MailItem.</summary>
     public class Message
     {
-        public string EntryID, Subject, Body, HtmlBody;
+        public string Kind, EntryID, Subject, Body, HtmlBody;
         public Entry From;
         public DateTime Received;
         public List<Entry> To = new List<Entry>(), Cc = new List<Entry>(), Bcc = new List<Entry>();
@@ -47,6 +48,12 @@ namespace OutlookHost
             IntPtr w = comwrap_create(Marshal.GetIUnknownForObject(impl));
             try { return (T)Marshal.GetObjectForIUnknown(w); }
             finally { Marshal.Release(w); }
+        }
+
+        /// <summary>A message as Outlook hands out an item: a MailItem, or an item of another class.</summary>
+        public static object Item(Message m)
+        {
+            return m.Kind == "report" ? Wrap<object>(new ReportItemImpl()) : Wrap<MailItem>(new MailItemImpl(m));
         }
     }
 
@@ -104,7 +111,7 @@ namespace OutlookHost
     {
         readonly Message message;
         public InspectorImpl(Message message) { this.message = message; }
-        public object CurrentItem { get { return Com.Wrap<MailItem>(new MailItemImpl(message)); } }
+        public object CurrentItem { get { return Com.Item(message); } }
     }
 
     public class SelectionImpl : Selection
@@ -112,7 +119,7 @@ namespace OutlookHost
         readonly List<Message> messages;
         public SelectionImpl(List<Message> messages) { this.messages = messages; }
         public int Count { get { return messages.Count; } }
-        public object this[object index] { get { return Com.Wrap<MailItem>(new MailItemImpl(messages[Convert.ToInt32(index) - 1])); } }
+        public object this[object index] { get { return Com.Item(messages[Convert.ToInt32(index) - 1]); } }
     }
 
     public class MailItemImpl : MailItemOle
@@ -130,6 +137,9 @@ namespace OutlookHost
         public Recipients Recipients { get { return Com.Wrap<Recipients>(new RecipientsImpl(m)); } }
         public Attachments Attachments { get { return Com.Wrap<Attachments>(new AttachmentsImpl(m.Attachments)); } }
     }
+
+    /// <summary>A report item: none of the add-in's interfaces.</summary>
+    public class ReportItemImpl { }
 
     /// <summary>To, CC and BCC recipients in that order, with Type 1, 2 and 3.</summary>
     public class RecipientsImpl : Recipients
