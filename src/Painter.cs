@@ -41,8 +41,8 @@ namespace CalneZa
                 if (skinBitmap == null)
                 {
                     // Loaded once on first use and cached until Dispose.
-                    System.IO.Stream myFileStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(string.Format("{0}.Resources.skin_default.png", ns));
-                    skinBitmap = new Bitmap(myFileStream);
+                    System.IO.Stream skinStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(string.Format("{0}.Resources.skin_default.png", ns));
+                    skinBitmap = new Bitmap(skinStream);
                 }
                 return skinBitmap;
             }
@@ -149,8 +149,8 @@ namespace CalneZa
         internal void DrawShadow(Graphics dc, Rectangle rect, SkinPartKind kind)
         {
             Rectangle indent = new Rectangle();
-            Rectangle rect1 = new Rectangle(rect.X, rect.Y, rect.Width - 1, rect.Height - 1);
-            DrawImageByParts(dc, rect1, GetSkinRect(kind, ControlState.isUp, ref indent), indent, 1);
+            Rectangle shadowRect = new Rectangle(rect.X, rect.Y, rect.Width - 1, rect.Height - 1);
+            DrawImageByParts(dc, shadowRect, GetSkinRect(kind, ControlState.isUp, ref indent), indent, 1);
         }
 
         /// <summary>
@@ -185,15 +185,15 @@ namespace CalneZa
             InitEdges(ref dest_edges, destRect, indentRect, 0);
             ImageAttributes attr = new ImageAttributes();
             attr.SetColorMatrix(matrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
-            Rectangle rect1 = new Rectangle();
-            Rectangle rect2 = new Rectangle();
+            Rectangle destCell = new Rectangle();
+            Rectangle srcCell = new Rectangle();
             for (int i = 0; i < cnt; i++)
             {
                 for (int j = 0; j < cnt; j++)
                 {
-                    SetRect(ref rect1, dest_edges[i].X - i, dest_edges[j].Y - j, dest_edges[i + 1].X - 1 - i, dest_edges[j + 1].Y - 1 - j);
-                    SetRect(ref rect2, src_edges[i].X + 1, src_edges[j].Y + 1, src_edges[i + 1].X - 1, src_edges[j + 1].Y - 1);
-                    dc.DrawImage(SkinBitmap, rect1, rect2.Left, rect2.Top, rect2.Width, rect2.Height, GraphicsUnit.Pixel, attr);
+                    SetRect(ref destCell, dest_edges[i].X - i, dest_edges[j].Y - j, dest_edges[i + 1].X - 1 - i, dest_edges[j + 1].Y - 1 - j);
+                    SetRect(ref srcCell, src_edges[i].X + 1, src_edges[j].Y + 1, src_edges[i + 1].X - 1, src_edges[j + 1].Y - 1);
+                    dc.DrawImage(SkinBitmap, destCell, srcCell.Left, srcCell.Top, srcCell.Width, srcCell.Height, GraphicsUnit.Pixel, attr);
                 }
             }
             attr.Dispose();
@@ -217,32 +217,31 @@ namespace CalneZa
             {
                 // Shrunk by one because a one-pixel pen draws on the right and bottom coordinates,
                 // which would fall outside rect.
-                Rectangle rect1 = new Rectangle(rect.Left, rect.Top, rect.Width - 1, rect.Height - 1);
+                Rectangle frameRect = new Rectangle(rect.Left, rect.Top, rect.Width - 1, rect.Height - 1);
                 Pen pen = new Pen(borderColor);
                 // bsAll draws one rectangle; any other combination draws each chosen side as a
                 // line.
                 if (sides == BorderSide.bsAll)
                 {
-                    dc.DrawRectangle(pen, rect1);
+                    dc.DrawRectangle(pen, frameRect);
                 }
                 else
                 {
-                    BorderSide sides1 = sides;
                     if ((sides & BorderSide.bsLeft) > 0)
                     {
-                        dc.DrawLine(pen, rect1.Left, rect1.Top, rect1.Left, rect1.Bottom);
+                        dc.DrawLine(pen, frameRect.Left, frameRect.Top, frameRect.Left, frameRect.Bottom);
                     }
-                    if ((sides1 & BorderSide.bsTop) > 0)
+                    if ((sides & BorderSide.bsTop) > 0)
                     {
-                        dc.DrawLine(pen, rect1.Left, rect1.Top, rect1.Right, rect1.Top);
+                        dc.DrawLine(pen, frameRect.Left, frameRect.Top, frameRect.Right, frameRect.Top);
                     }
-                    if ((sides1 & BorderSide.bsRight) > 0)
+                    if ((sides & BorderSide.bsRight) > 0)
                     {
-                        dc.DrawLine(pen, rect1.Right, rect1.Top, rect1.Right, rect1.Bottom);
+                        dc.DrawLine(pen, frameRect.Right, frameRect.Top, frameRect.Right, frameRect.Bottom);
                     }
-                    if ((sides1 & BorderSide.bsBottom) > 0)
+                    if ((sides & BorderSide.bsBottom) > 0)
                     {
-                        dc.DrawLine(pen, rect1.Left, rect1.Bottom, rect1.Right, rect1.Bottom);
+                        dc.DrawLine(pen, frameRect.Left, frameRect.Bottom, frameRect.Right, frameRect.Bottom);
                     }
                 }
                 pen.Dispose();
@@ -256,15 +255,14 @@ namespace CalneZa
             matrix.Matrix33 = alpha;
             ImageAttributes attr = new ImageAttributes();
             attr.SetColorMatrix(matrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
-            Rectangle rect2 = GetSkinRect(skin, state);
+            Rectangle partRect = GetSkinRect(skin, state);
             // Centres the part in rect, with an odd leftover pixel going right or down; e.g. width
             // 30 and part 16 give dx 7. A part larger than rect gives a negative offset and
             // overhangs on both sides.
-            int dx = (rect.Width - rect2.Width) / 2;
-            int dy = (rect.Height - rect2.Height) / 2;
-            // Despite its name, this is the destination area on dc.
-            Rectangle srcRect = new Rectangle(rect.Left + dx, rect.Top + dy, rect2.Width, rect2.Height);
-            dc.DrawImage(SkinBitmap, srcRect, rect2.X, rect2.Y, rect2.Width, rect2.Height, GraphicsUnit.Pixel, attr);
+            int dx = (rect.Width - partRect.Width) / 2;
+            int dy = (rect.Height - partRect.Height) / 2;
+            Rectangle destRect = new Rectangle(rect.Left + dx, rect.Top + dy, partRect.Width, partRect.Height);
+            dc.DrawImage(SkinBitmap, destRect, partRect.X, partRect.Y, partRect.Width, partRect.Height, GraphicsUnit.Pixel, attr);
             attr.Dispose();
         }
 
