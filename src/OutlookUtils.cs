@@ -20,8 +20,7 @@ namespace CalneZa
         {
             // The Version string "14.0.0.7015" gives 14. Later calls choose object-model or MAPI
             // paths by this major number.
-            Version v = new Version(olApp.Version);
-            apiVersion = v.Major;                // 11, 12, 13, 14, 15
+            apiVersion = new Version(olApp.Version).Major; // 11, 12, 13, 14, 15
         }
 
         /// <summary>
@@ -76,23 +75,23 @@ namespace CalneZa
             {
                 try
                 {
-                    IntPtr abRow = IntPtr.Zero;
+                    IntPtr pAddress = IntPtr.Zero;
                     // Builds one 16-byte SPropValue: tag at 0, pad at 4, 8-byte value at 8. Here
                     // the value holds the ANSI string pointer.
-                    IntPtr pSRestriction = Marshal.AllocHGlobal(16);
+                    IntPtr pPropValue = Marshal.AllocHGlobal(16);
                     IntPtr pEntryList = Marshal.AllocHGlobal(16);
 
-                    Marshal.WriteInt32(pSRestriction, 0x3001001E /* PR_DISPLAY_NAME_A */);
-                    Marshal.WriteInt32(new IntPtr(pSRestriction.ToInt32() + 4), 0);
-                    abRow = Marshal.StringToHGlobalAnsi(exchangeAddress);
-                    Marshal.WriteInt64(new IntPtr(pSRestriction.ToInt32() + 8), abRow.ToInt32());
+                    Marshal.WriteInt32(pPropValue, 0x3001001E /* PR_DISPLAY_NAME_A */);
+                    Marshal.WriteInt32(new IntPtr(pPropValue.ToInt32() + 4), 0);
+                    pAddress = Marshal.StringToHGlobalAnsi(exchangeAddress);
+                    Marshal.WriteInt64(new IntPtr(pPropValue.ToInt32() + 8), pAddress.ToInt32());
 
                     // Builds the ADRLIST: entry count 1, then one ADRENTRY (reserved, cValues = 1,
                     // rgPropVals pointer at offset 12).
                     Marshal.WriteInt32(pEntryList, 1);
                     Marshal.WriteInt32(new IntPtr(pEntryList.ToInt32() + 4), 0);
                     Marshal.WriteInt32(new IntPtr(pEntryList.ToInt32() + 8), 1);
-                    Marshal.WriteInt32(new IntPtr(pEntryList.ToInt32() + 12), pSRestriction.ToInt32());
+                    Marshal.WriteInt32(new IntPtr(pEntryList.ToInt32() + 12), pPropValue.ToInt32());
 
                     try
                     {
@@ -100,7 +99,7 @@ namespace CalneZa
                             0, /* ulUIParam */
                             8 /* ulFlags */,
                             null /* lpszNewEntryTitle */,
-                            pEntryList) == 0 /* MAPI_E_SUCCESS */
+                            pEntryList) == (int)MAPIError.SUCCESS
                         )
                         {
                             SPropValue addr = new SPropValue();
@@ -129,10 +128,9 @@ namespace CalneZa
                                     {
                                         try
                                         {
-                                            if (MAPI.HrGetOneProp(abEntryId, PropTag.PR_EMS_AB_PROXY_ADDRESSES, out lpProps) == 0)
+                                            if (MAPI.HrGetOneProp(abEntryId, PropTag.PR_EMS_AB_PROXY_ADDRESSES, out lpProps) == (int)MAPIError.SUCCESS)
                                             {
-                                                SPropValue proxyAddr = new SPropValue();
-                                                proxyAddr = (SPropValue)Marshal.PtrToStructure(lpProps, typeof(SPropValue));
+                                                SPropValue proxyAddr = (SPropValue)Marshal.PtrToStructure(lpProps, typeof(SPropValue));
                                                 // Multi-valued string: count in the low half,
                                                 // pointer to an array of 4-byte string pointers in
                                                 // the high half.
@@ -166,8 +164,8 @@ namespace CalneZa
                     {
                         // The name string and both structures are freed whether or not resolution
                         // succeeded.
-                        Marshal.FreeHGlobal(abRow);
-                        Marshal.FreeHGlobal(pSRestriction);
+                        Marshal.FreeHGlobal(pAddress);
+                        Marshal.FreeHGlobal(pPropValue);
                         Marshal.FreeHGlobal(pEntryList);
                     }
                 }
