@@ -56,10 +56,10 @@ namespace CalneZa
             request.ContentLength = dataArray.Length;
             try
             {
-                using (Stream tw = request.GetRequestStream())
+                using (Stream requestStream = request.GetRequestStream())
                 {
-                    tw.Write(dataArray, 0, dataArray.Length);
-                    tw.Close();
+                    requestStream.Write(dataArray, 0, dataArray.Length);
+                    requestStream.Close();
                 }
                 System.Threading.Thread.Sleep(100);
                 try
@@ -68,9 +68,9 @@ namespace CalneZa
                     if (response != null)
                     {
                         contentType = response.ContentType;
-                        using (StreamReader stream1 = new StreamReader(response.GetResponseStream(), System.Text.Encoding.UTF8))
+                        using (StreamReader reader = new StreamReader(response.GetResponseStream(), System.Text.Encoding.UTF8))
                         {
-                            responseData = stream1.ReadToEnd();
+                            responseData = reader.ReadToEnd();
                         }
                         resultCode = (int)response.StatusCode;
                         resultDescription = response.StatusDescription;
