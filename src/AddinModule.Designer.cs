@@ -23,8 +23,8 @@ namespace CalneZa
         private AddinExpress.MSO.ADXCommandBarButton cbButtonReply;
         private AddinExpress.MSO.ADXOlInspectorCommandBar inspectorCommandBar;
         private AddinExpress.MSO.ADXRibbonTab inspectorRibbonTab;
-        private AddinExpress.MSO.ADXRibbonGroup CalneZaGroup1;
-        private AddinExpress.MSO.ADXRibbonButton ribbonButtonReply1;
+        private AddinExpress.MSO.ADXRibbonGroup inspectorCalneZaGroup;
+        private AddinExpress.MSO.ADXRibbonButton inspectorRibbonButtonReply;
         private AddinExpress.MSO.ADXOutlookAppEvents outlookEvents;
         private AddinExpress.MSO.ADXRibbonTab ribbonTabCalneza;
         private AddinExpress.MSO.ADXRibbonGroup ribbonGroupCalnezaSettings;
@@ -60,8 +60,8 @@ namespace CalneZa
             this.inspectorCommandBar = new AddinExpress.MSO.ADXOlInspectorCommandBar(this.components);
             this.cbInspectorButtonReply = new AddinExpress.MSO.ADXCommandBarButton(this.components);
             this.inspectorRibbonTab = new AddinExpress.MSO.ADXRibbonTab(this.components);
-            this.CalneZaGroup1 = new AddinExpress.MSO.ADXRibbonGroup(this.components);
-            this.ribbonButtonReply1 = new AddinExpress.MSO.ADXRibbonButton(this.components);
+            this.inspectorCalneZaGroup = new AddinExpress.MSO.ADXRibbonGroup(this.components);
+            this.inspectorRibbonButtonReply = new AddinExpress.MSO.ADXRibbonButton(this.components);
             this.outlookEvents = new AddinExpress.MSO.ADXOutlookAppEvents(this.components);
             this.ribbonTabCalneza = new AddinExpress.MSO.ADXRibbonTab(this.components);
             this.ribbonGroupCalnezaSettings = new AddinExpress.MSO.ADXRibbonGroup(this.components);
@@ -268,32 +268,32 @@ namespace CalneZa
             // inspectorRibbonTab
             // 
             this.inspectorRibbonTab.Caption = "CalneZa";
-            this.inspectorRibbonTab.Controls.Add(this.CalneZaGroup1);
+            this.inspectorRibbonTab.Controls.Add(this.inspectorCalneZaGroup);
             this.inspectorRibbonTab.Id = "ribbonTab_1C3C72B01CFC492D8AAAF2BB1600E9D3";
             this.inspectorRibbonTab.IdMso = "TabReadMessage";
             this.inspectorRibbonTab.Ribbons = ((AddinExpress.MSO.ADXRibbons)(503814151));
             // 
-            // CalneZaGroup1
+            // inspectorCalneZaGroup
             // 
-            this.CalneZaGroup1.Caption = "CalneZa";
-            this.CalneZaGroup1.Controls.Add(this.ribbonButtonReply1);
-            this.CalneZaGroup1.Id = "ribbonGroup_7186D836EE804966A853A802A8C7D705";
-            this.CalneZaGroup1.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.CalneZaGroup1.InsertAfterIdMso = "GroupRespond";
-            this.CalneZaGroup1.Ribbons = ((AddinExpress.MSO.ADXRibbons)(503814151));
+            this.inspectorCalneZaGroup.Caption = "CalneZa";
+            this.inspectorCalneZaGroup.Controls.Add(this.inspectorRibbonButtonReply);
+            this.inspectorCalneZaGroup.Id = "ribbonGroup_7186D836EE804966A853A802A8C7D705";
+            this.inspectorCalneZaGroup.ImageTransparentColor = System.Drawing.Color.Transparent;
+            this.inspectorCalneZaGroup.InsertAfterIdMso = "GroupRespond";
+            this.inspectorCalneZaGroup.Ribbons = ((AddinExpress.MSO.ADXRibbons)(503814151));
             // 
-            // ribbonButtonReply1
+            // inspectorRibbonButtonReply
             // 
-            this.ribbonButtonReply1.Caption = "Reply";
-            this.ribbonButtonReply1.Id = "ribbonButton_91551743EDAF460CB9777436C0E4A121";
-            this.ribbonButtonReply1.Image = 5;
-            this.ribbonButtonReply1.ImageList = this.largeImages;
-            this.ribbonButtonReply1.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.ribbonButtonReply1.Ribbons = ((AddinExpress.MSO.ADXRibbons)(167938053));
-            this.ribbonButtonReply1.ScreenTip = "CalneZa Reply";
-            this.ribbonButtonReply1.Size = AddinExpress.MSO.ADXRibbonXControlSize.Large;
-            this.ribbonButtonReply1.SuperTip = "Reply to the sender with CalneZa";
-            this.ribbonButtonReply1.OnClick += new AddinExpress.MSO.ADXRibbonOnAction_EventHandler(this.OnRibbonButtonReplyClick);
+            this.inspectorRibbonButtonReply.Caption = "Reply";
+            this.inspectorRibbonButtonReply.Id = "ribbonButton_91551743EDAF460CB9777436C0E4A121";
+            this.inspectorRibbonButtonReply.Image = 5;
+            this.inspectorRibbonButtonReply.ImageList = this.largeImages;
+            this.inspectorRibbonButtonReply.ImageTransparentColor = System.Drawing.Color.Transparent;
+            this.inspectorRibbonButtonReply.Ribbons = ((AddinExpress.MSO.ADXRibbons)(167938053));
+            this.inspectorRibbonButtonReply.ScreenTip = "CalneZa Reply";
+            this.inspectorRibbonButtonReply.Size = AddinExpress.MSO.ADXRibbonXControlSize.Large;
+            this.inspectorRibbonButtonReply.SuperTip = "Reply to the sender with CalneZa";
+            this.inspectorRibbonButtonReply.OnClick += new AddinExpress.MSO.ADXRibbonOnAction_EventHandler(this.OnRibbonButtonReplyClick);
             // 
             // outlookEvents
             // 

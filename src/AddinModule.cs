@@ -228,7 +228,8 @@ namespace CalneZa
         private void OnRibbonButtonReplyClick(object sender, AddinExpress.MSO.IRibbonControl control, bool pressed)
         {
             // This handler serves both the explorer tab and the read-message tab
-            // (ribbonButtonReply1). The control's Context tells which window the click came from.
+            // (inspectorRibbonButtonReply). The control's Context tells which window the click
+            // came from.
             if (control.Context is Microsoft.Office.Interop.Outlook.Inspector)
             {
                 DoReplyInspector();
@@ -377,7 +378,7 @@ namespace CalneZa
         private void EnableUIControls(bool enabled)
         {
             ribbonButtonReply.Enabled = enabled;
-            ribbonButtonReply1.Enabled = enabled;
+            inspectorRibbonButtonReply.Enabled = enabled;
             ribbonButtonSignIn.Enabled = enabled;
             ribbonButtonSignOut.Enabled = enabled;
             if (this.HostMajorVersion <= 12)//custom commandbars
@@ -419,8 +420,7 @@ namespace CalneZa
         private void DoReplyExplorer()
         {
             Log.AddMessage("DoReplyExplorer start", false);
-            var olApp = this.OutlookApp;
-            var explorer = olApp.ActiveExplorer();
+            var explorer = this.OutlookApp.ActiveExplorer();
             if (explorer != null)
             {
                 DoReply(addItem =>
@@ -442,8 +442,7 @@ namespace CalneZa
         private void DoReplyInspector()
         {
             Log.AddMessage("DoReplyInspector start", false);
-            var olApp = this.OutlookApp;
-            var inspector = olApp.ActiveInspector();
+            var inspector = this.OutlookApp.ActiveInspector();
             if (inspector != null)
             {
                 DoReply(addItem =>
