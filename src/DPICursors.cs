@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Outlook = Microsoft.Office.Interop.Outlook;
 using System.Drawing;
 
 namespace CalneZa
@@ -52,7 +51,7 @@ namespace CalneZa
                 {
                     // The hotspot x grows with DPI from 6 px at 96: 144 DPI gives 9, 192 gives 12;
                     // y stays 0.
-                    this.cursor = DPICursor.IconToCursor(modifiedIcon, (int)Math.Round(6 * (int)dpi / 96f), 0);
+                    this.cursor = DPICursor.IconToCursor(modifiedIcon, (int)Math.Round(6 * dpi / 96f), 0);
                     modifiedIcon.Dispose();
                     return this.cursor;
                 }
