@@ -29,7 +29,7 @@ namespace CalneZa
         {
             queue = new Queue<string>();
 
-            string folder = Utils.GetUserDataLocation("CalneZa Solutions", "CalneZa add-in", "Logs");
+            string folder = Utils.GetUserDataLocation(Consts.CompanyName, Consts.ProductName, "Logs");
             if (!Directory.Exists(folder))
             {
                 Directory.CreateDirectory(folder);
