@@ -7,8 +7,6 @@ namespace CalneZa
 {
     class DataRequest
     {
-        private const SecurityProtocolType Tls13 = (SecurityProtocolType)12288;
-
         protected string postedData;
         protected string responseData;
         protected string url;
@@ -43,7 +41,7 @@ namespace CalneZa
 
         internal virtual void Execute()
         {
-            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12 | Tls13;
+            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12 | SecurityProtocolType.Tls13;
             ServicePointManager.ServerCertificateValidationCallback = delegate(object obj, System.Security.Cryptography.X509Certificates.X509Certificate certificate, System.Security.Cryptography.X509Certificates.X509Chain chain, System.Net.Security.SslPolicyErrors errors)
             {
                 return errors == System.Net.Security.SslPolicyErrors.None;
