@@ -36,8 +36,7 @@ namespace CalneZa
         /// </summary>
         internal static string GetUserDataLocation(params string[] subFolders)
         {
-            char ch = Path.DirectorySeparatorChar;
-            string s = ch.ToString();
+            string s = Path.DirectorySeparatorChar.ToString();
             string dir = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
 
             if (subFolders != null && subFolders.Length > 0)
