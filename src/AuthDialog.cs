@@ -35,8 +35,8 @@ namespace CalneZa
                 signInTab.buttonSignIn.Click += OnButtonSignInClick;
                 // Pressing Enter in either the email or the password box submits, the same as the
                 // button.
-                signInTab.textBoxEmail.TextKeyDown += OnTextBoxPasswordKeyDown;
-                signInTab.textBoxPassword.TextKeyDown += OnTextBoxPasswordKeyDown;
+                signInTab.textBoxEmail.TextKeyDown += OnTextBoxKeyDown;
+                signInTab.textBoxPassword.TextKeyDown += OnTextBoxKeyDown;
             }
             return signInTab;
         }
@@ -223,7 +223,7 @@ namespace CalneZa
             WebData.Instance.SendQuery(query);
         }
 
-        private void OnTextBoxPasswordKeyDown(object sender, KeyEventArgs e)
+        private void OnTextBoxKeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
             {

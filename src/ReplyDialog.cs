@@ -56,8 +56,8 @@ namespace CalneZa
                 signInTab = new SignInTab();
                 signInTab.Dock = DockStyle.Fill;
                 signInTab.buttonSignIn.Click += OnButtonSignInClick;
-                signInTab.textBoxEmail.TextKeyDown += OnTextBoxPasswordKeyDown;
-                signInTab.textBoxPassword.TextKeyDown += OnTextBoxPasswordKeyDown;
+                signInTab.textBoxEmail.TextKeyDown += OnTextBoxKeyDown;
+                signInTab.textBoxPassword.TextKeyDown += OnTextBoxKeyDown;
             }
             return signInTab;
         }
@@ -220,7 +220,7 @@ namespace CalneZa
             }
         }
 
-        private void OnTextBoxPasswordKeyDown(object sender, KeyEventArgs e)
+        private void OnTextBoxKeyDown(object sender, KeyEventArgs e)
         {
             // Enter acts only while the sign-in tab is on the panel. SetTab removes the tab when
             // another page is shown, which leaves its Parent null.
