@@ -101,7 +101,7 @@ namespace CalneZa
             bool result = false;
             lock (lockObject)
             {
-                if (queue.Count() > 0)
+                if (queue.Count > 0)
                 {
                     result = true;
                     string s = queue.Dequeue();
